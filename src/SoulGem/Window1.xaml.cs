@@ -32,7 +32,7 @@ namespace SoulGem {
 				// Steps of 15 give blue levels 0x00 up to 0xF0 (16 * 15 = 240).
 				string hexNum1 = String.Format("{0:X2}", r1 * 15);
 
-				string stringColor = "#00" + "00" + hexNum1 + "";
+				string stringColor = "#00" + "00" + hexNum1;
 
 				SolidColorBrush brush = new SolidColorBrush((Color)ColorConverter.ConvertFromString(stringColor));
 				// Opacity lives on the brush; the "#0000XX" string itself yields an opaque colour.
