@@ -53,13 +53,13 @@ namespace SoulGem {
 		void timer_Tick(object sender, EventArgs e) {
 			// Idle share as a whole percent, e.g. 30% load gives 70. The counter's first NextValue
 			// reads 0, so the first tick shows the brightest shade.
-			int cP = 100 - (int)pc.NextValue();
+			int idlePercent = 100 - (int)pc.NextValue();
 
 			// _There are total 17 colors, from 00 to F0
 			int colorLevel = 6; // _6 is chosen because we want to skip some cpu usages so that the colors will keep changing
 			// Integer division maps 0..100 onto 0..16, e.g. 70 / 6 = 11, so every index of the
 			// 17-entry table is reachable.
-			int colorIndex = cP / colorLevel;
+			int colorIndex = idlePercent / colorLevel;
 			this.GemOutterOR299GR300.Material = mg[colorIndex];
 		}
 
